@@ -243,8 +243,8 @@ namespace RGSK
         }
 		public void MainMenu()
 		{
-			
-			
+			Loading.LeveltoLoad = 1;
+			Application.LoadLevel (0);
 		}
         /// <summary>
         /// Clearing once also lets a later finish or fail show another ad.
@@ -258,7 +258,7 @@ namespace RGSK
         }
         public void Replay()
         {
-            
+            Restart();
         }
         public void RateUs()
         {
@@ -361,7 +361,7 @@ namespace RGSK
 		}
 		public void Gearincrease()
 		{
-			
+			ShiftGear();
 		}
     }
 }
