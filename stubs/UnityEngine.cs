@@ -29,7 +29,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public readonly Transform transform;
         internal readonly List<Component> components = new List<Component>();
-        bool active = true;
 
         public GameObject(string name)
         {
@@ -38,12 +37,12 @@ namespace UnityEngine
             SceneManager.objects.Add(this);
         }
 
-        public bool activeSelf => active;
+        public bool activeSelf { get; private set; } = true;
 
         public void SetActive(bool value)
         {
-            if (active == value) return;
-            active = value;
+            if (activeSelf == value) return;
+            activeSelf = value;
             Console.WriteLine(name + (value ? " shown" : " hidden"));
         }
 
@@ -56,9 +55,9 @@ namespace UnityEngine
             return component;
         }
 
-        public static GameObject FindGameObjectWithTag(string tag) => SceneManager.objects.FirstOrDefault(o => o.active && o.tag == tag);
+        public static GameObject FindGameObjectWithTag(string tag) => SceneManager.objects.FirstOrDefault(o => o.activeSelf && o.tag == tag);
 
-        public override string ToString() => name + (active ? " (shown)" : " (hidden)");
+        public override string ToString() => name + (activeSelf ? " (shown)" : " (hidden)");
     }
 
     public struct Vector3
